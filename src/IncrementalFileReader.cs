@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace checkCIF_DFT
+{
+    /// <summary>
+    /// Reads new content from a text file incrementally.
+    /// Each call to <see cref="ReadNewLines"/> returns lines added since the last call.
+    /// </summary>
+    internal class IncrementalFileReader
+    {
+        /// <summary>
+        /// Example: with lastPosition at 1000, reading resumes at 744, so up to 256 bytes already
+        /// returned are returned again.
+        /// </summary>
+        private const int LineOverlapBytes = 256;
+
+        private readonly string pathFile;
+
+        private long lastPosition;
+
+        /// <param name="pathFile">The path of the file to read incrementally.</param>
+        public IncrementalFileReader(string pathFile)
+        {
+            this.pathFile = pathFile;
+            this.lastPosition = 0;
+        }
+
+        /// <summary>
+        /// Reads any new content appended to the file since the last call and returns the new lines.
+        /// </summary>
+        /// <returns>New lines added since the last call; empty list if none.</returns>
+        public List<string> ReadNewLines()
+        {
+            List<string> lines = new List<string>();
+
+            // The position stays unchanged, so reading starts from 0 once the file appears.
+            if (!File.Exists(pathFile))
+            {
+                return lines;
+            }
+
+            try
+            {
+                using (FileStream fs = new FileStream(pathFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    // No new bytes means no lines. A file shorter than lastPosition also returns
+                    // nothing until it grows past it.
+                    if (lastPosition >= fs.Length)
+                    {
+                        return lines;
+                    }
+
+                    // Include a small overlap window in case the last known newline was buffered.
+                    long seekPosition = Math.Max(0, lastPosition - LineOverlapBytes);
+                    fs.Seek(seekPosition, SeekOrigin.Begin);
+
+                    byte[] buffer = new byte[fs.Length - seekPosition];
+                    int bytesRead = fs.Read(buffer, 0, buffer.Length);
+                    // The position advances by the bytes actually read, which can be fewer than
+                    // requested.
+                    lastPosition = seekPosition + bytesRead;
+
+                    string chunk = Encoding.UTF8.GetString(buffer, 0, bytesRead);
+                    // The last part may be a line still being written, or empty after a trailing
+                    // newline.
+                    string[] parts = chunk.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+                    for (int i = 0; i < parts.Length; i++)
+                    {
+                        lines.Add(parts[i]);
+                    }
+                }
+            }
+            catch
+            {
+                // File may be locked or temporarily unavailable; retry next tick.
+            }
+
+            return lines;
+        }
+    }
+}
