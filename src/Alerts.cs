@@ -1,4 +1,3 @@
-using checkCIF_DFT.Diagnostics;
 using System.Collections.Generic;
 
 namespace checkCIF_DFT

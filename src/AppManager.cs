@@ -13,8 +13,8 @@ namespace checkCIF_DFT
     /// </summary>
     internal class AppManager : IDisposable
     {
-        private const string PathConfigFileGeneral = @"Configuration\checkCIF-DFT_configuration\config.xml";
-        private const string PathPseudoFilesQe = @"Calculators\QE\PseudopotentialFiles";
+        private const string PathConfigFileGeneral = @"Configuration/checkCIF-DFT_configuration/config.xml";
+        private const string PathPseudoFilesQe = @"Calculators/QE/PseudopotentialFiles";
         private const string CifOutputSuffix = "-out.cif";
 
         private readonly SelectionState selectionState = new SelectionState();
@@ -755,7 +755,7 @@ namespace checkCIF_DFT
             RunCommandParams runCommandParams = new RunCommandParams(qeConfig.OmpNumThreads, qeConfig.MpiNumProcesses, qeConfig.CalculationMode == CalculationMode.Dryrun, localCompConfig.PathQeRunTempl);
 
             // For running jobs, output path must be relative to the input dir, not absolute!
-            QeExportParams qeExportParams = new QeExportParams(@".\out", Path.GetFullPath(PathPseudoFilesQe), false);
+            QeExportParams qeExportParams = new QeExportParams(@"./out", Path.GetFullPath(PathPseudoFilesQe), false);
 
             // Compute once: used both for the exported input and by the job request.
             CentToPrimTransform inputTransform = new CentToPrimTransformerD().GetTransformData(projectStructurePair.Structure.SpaceGroup, qeConfig.AutoConvertCentToPrim);

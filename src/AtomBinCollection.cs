@@ -31,7 +31,7 @@ namespace checkCIF_DFT
             // Positions are copied once here, so the index does not see atoms moved later.
             var cartPositions = this.RetrieveCartesianPositions(atoms);
 
-            this.binCollection = new BinCollection(array: cartPositions, binSize: binSize);
+            this.binCollection = new BinCollection(positions: cartPositions, binSize: binSize);
         }
 
         /// <summary>

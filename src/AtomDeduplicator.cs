@@ -72,7 +72,7 @@ namespace checkCIF_DFT
             // Clones keep the caller's coordinates unchanged while moving into the cell, and they
             // share the caller's indices.
             var atomsInCell = atoms.Select(a => a.Clone()).ToList();
-            CrystalCellOperations.MoveAtomsToBasicCell(atomsInCell: atomsInCell, setCartesianCoord: setCartesianCoord);
+            CrystalCellOperations.MoveAtomsToBasicCell(atoms: atomsInCell, setCartesianCoord: setCartesianCoord);
 
             var atomExtender = new AtomExtender();
 
@@ -82,10 +82,10 @@ namespace checkCIF_DFT
             // index in atomsInCell.
             var ghostsOutCell = atomExtender.GenerateExtension(
                 atoms: atomsInCell,
-                toleranceAngstrom: toleranceAngstrom,
+                cutOffAngstrom: toleranceAngstrom,
                 setCartesianCoord: setCartesianCoord,
-                ghostToOriginalMap: out ghostToOriginalMap,
-                includeFarApart: false);
+                extendedToOriginalMap: out ghostToOriginalMap,
+                includeOriginal: false);
 
             // In-cell atoms come first and ghosts after them. resolveIndex relies on this offset.
             List<Atom> atomsForBins = new List<Atom>();
@@ -159,7 +159,7 @@ namespace checkCIF_DFT
             }
 
             var atomsInCell = atoms.Select(a => a.Clone()).ToList();
-            CrystalCellOperations.MoveAtomsToBasicCell(atomsInCell: atomsInCell, setCartesianCoord: setCartesianCoord);
+            CrystalCellOperations.MoveAtomsToBasicCell(atoms: atomsInCell, setCartesianCoord: setCartesianCoord);
 
             var atomSym = new AtomSymmetrizer();
 
@@ -172,7 +172,7 @@ namespace checkCIF_DFT
                 symmetryToOriginalMap: out symmetryToOriginalMap,
                 includeOriginal: false);
             // Just to be sure
-            CrystalCellOperations.MoveAtomsToBasicCell(atomsInCell: atomsInCellSym, setCartesianCoord: setCartesianCoord);
+            CrystalCellOperations.MoveAtomsToBasicCell(atoms: atomsInCellSym, setCartesianCoord: setCartesianCoord);
 
             // Layout: in-cell atoms, then their symmetry images, then the ghosts. resolveIndex
             // depends on these three ranges.
@@ -187,10 +187,10 @@ namespace checkCIF_DFT
             // matches.
             var ghostsOutCell = atomExtender.GenerateExtension(
                 atoms: atomsInCellWithSym,
-                toleranceAngstrom: toleranceAngstrom,
+                cutOffAngstrom: toleranceAngstrom,
                 setCartesianCoord: setCartesianCoord,
-                ghostToOriginalMap: out ghostToOriginalMap,
-                includeFarApart: false);
+                extendedToOriginalMap: out ghostToOriginalMap,
+                includeOriginal: false);
 
             List<Atom> atomsForBins = new List<Atom>();
             atomsForBins.AddRange(atomsInCellWithSym);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
-using checkCIF_DFT.Diagnostics;
 
 namespace checkCIF_DFT
 {

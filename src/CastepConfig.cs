@@ -9,7 +9,7 @@ namespace checkCIF_DFT
     /// </summary>
     public class CastepConfig : ICloneable<CastepConfig>
     {
-        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration\Calculators_calculation_setup\CASTEP", @"CASTEP_PBE_TS_cell_free_no_metal.tpl");
+        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration/Calculators_calculation_setup/CASTEP", @"CASTEP_PBE_TS_cell_free_no_metal.tpl");
         
         public int OmpNumThreads { get; set; } = 1;
         public int MpiNumProcesses { get; set; } = 1;

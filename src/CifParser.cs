@@ -313,7 +313,7 @@ namespace checkCIF_DFT
             DiagnosticCollector collector,
             out CifToken token)
         {
-            if (cifItem.TryGetValue(itemIndex: rowIndex, keyword: context.Keyword, valueToken: out token) == false)
+            if (cifItem.TryGetValue(rowIndex: rowIndex, keyword: context.Keyword, token: out token) == false)
             {
                 FillDiagnostic(code: context.DiagnosticCode, message: "Unable to parse " + context.ParameterName + " - internal error", lineNumber: 0, severity: DiagnosticSeverity.Warning, collector: collector);
                 return false;

@@ -33,10 +33,10 @@ namespace checkCIF_DFT
         /// <param name="covalentRadiusRef2">Covalent radius according to Reference 2 (in pm).</param>
         /// <param name="molarMass">Molar mass.</param>
         /// <param name="numValenceElec">Number of valence electrons.</param>
-        /// <param name="crystalAverageVolume">Average atomic volume in a crystal structure of the pure element.</param>
+        /// <param name="atomicMassU_pubChemperiodicTable">Average atomic volume in a crystal structure of the pure element.</param>
         public ElementData(int elementNumber, string elementSymbol, string elementName,
             int r, int g, int b, float vdwRadius, float covalentRadiusRef1, float covalentRadiusRef2,
-            float molarMass, int numValenceElec, float crystalAverageVolume)
+            float molarMass, int numValenceElec, float atomicMassU_pubChemperiodicTable = -1f)
         {
             this.elementNumber = elementNumber;
             this.elementSymbol = elementSymbol;
@@ -52,7 +52,7 @@ namespace checkCIF_DFT
             // unit conversion.
             this.molarMass = molarMass;
             this.numValenceElec = numValenceElec;
-            this.crystalAverageVolume = crystalAverageVolume;
+            this.crystalAverageVolume = atomicMassU_pubChemperiodicTable;
         }
     }
 }

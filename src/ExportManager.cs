@@ -323,7 +323,7 @@ namespace checkCIF_DFT
         {
             // A relative path, so it resolves against the process working directory. Only the name
             // of the destination folder comes from DirPseudo.
-            const string sourceDir = @"Calculators\QE\PseudopotentialFiles";
+            const string sourceDir = @"Calculators/QE/PseudopotentialFiles";
             for (int i = 0; i < pseudoList.Length; i++)
             {
                 string sourceFile = Path.Combine(sourceDir, pseudoList[i]);

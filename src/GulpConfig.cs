@@ -9,7 +9,7 @@ namespace checkCIF_DFT
     /// </summary>
     public class GulpConfig : ICloneable<GulpConfig>
     {
-        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration\Calculators_calculation_setup\GULP", @"GULP_GFNFF_cell_free_Default.tpl");
+        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration/Calculators_calculation_setup/GULP", @"GULP_GFNFF_cell_free_Default.tpl");
         
         public int OmpNumThreads { get; set; } = 1;
         public int MpiNumProcesses { get; set; } = 1;

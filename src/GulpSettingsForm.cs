@@ -78,7 +78,7 @@ namespace checkCIF_DFT
                 richTextBoxEdit,
                 textBoxTemplate,
                 config.PathInputTemplate,
-                @"Configuration\Calculators_calculation_setup\GULP");
+                @"Configuration/Calculators_calculation_setup/GULP");
 
             templateEditorBar1.Document = template;
         }

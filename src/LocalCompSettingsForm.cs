@@ -80,11 +80,11 @@ namespace checkCIF_DFT
         private void SetInitialControlValues()
         {
             templateQe = new TemplateDocument(richTextBoxQe, textBoxTemplateQe,
-                config.PathQeRunTempl, "Configuration\\Calculators_local_launch\\QE");
+                config.PathQeRunTempl, "Configuration/Calculators_local_launch/QE");
             templateCastep = new TemplateDocument(richTextBoxCastep, textBoxTemplateCastep,
-                config.PathCastepRunTempl, "Configuration\\Calculators_local_launch\\CASTEP");
+                config.PathCastepRunTempl, "Configuration/Calculators_local_launch/CASTEP");
             templateGulp = new TemplateDocument(richTextBoxGulp, textBoxTemplateGulp,
-                config.PathGulpRunTempl, "Configuration\\Calculators_local_launch\\GULP");
+                config.PathGulpRunTempl, "Configuration/Calculators_local_launch/GULP");
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)

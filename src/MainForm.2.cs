@@ -1,8 +1,4 @@
-using checkCIF_DFT.Common;
-using checkCIF_DFT.Common.JobPrep;
-using checkCIF_DFT.Common.JobPrep.Data;
 using checkCIF_DFT.Properties;
-using Microsoft.WindowsAPICodePack.Taskbar;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using Microsoft.WindowsAPICodePack.Shell;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -458,6 +457,10 @@ namespace checkCIF_DFT
 
         #region DataGridView - Calculation data
 
+        /// <summary>
+        /// Each job's display entry is kept in the dictionary for its program. OpenJobStateForm
+        /// relies on a job being found in one of the three.
+        /// </summary>
         private readonly Dictionary<JobRecord, QeJobDisplayEntry> qeJobDisplayEntries =
             new Dictionary<JobRecord, QeJobDisplayEntry>();
 
@@ -468,6 +471,10 @@ namespace checkCIF_DFT
             new Dictionary<JobRecord, GulpJobDisplayEntry>();
 
         private readonly HashSet<Project> verificationProjects = new HashSet<Project>();
+        /// <summary>
+        /// There is one comparison entry per project. CompareFocusedProject reads it straight after
+        /// the comparison has run.
+        /// </summary>
         private readonly Dictionary<Project, ComparisonDisplayEntry> comparisonDisplayEntries =
             new Dictionary<Project, ComparisonDisplayEntry>();
 

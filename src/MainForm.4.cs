@@ -806,7 +806,7 @@ namespace checkCIF_DFT
                 comparisonDisplayEntries[project] = display;
             }
 
-            // Both callers pass true. With false, only the tree node and descriptors are prepared.
+            // With false (job verification), only the tree node and descriptors are prepared.
             if (showWindow)
                 ShowOrFocusComparisonForm(display, project);
         }

@@ -1,4 +1,3 @@
-using checkCIF.Parser;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System;
 using System.Collections.Generic;

@@ -470,7 +470,7 @@ namespace checkCIF_DFT
         internal void FocusStructure(StructureModel model)
         {
             var project = appManager.FocusedProject;
-            var nodeCodeName = model == StructureModel.Input ? TreeNodeCodeName.structIn : TreeNodeCodeName.structOut;
+            var nodeCodeName = model == StructureModel.Input ? TreeNodeCodeName.input : TreeNodeCodeName.output;
             var structureNode = FindProjectChildNode(project, nodeCodeName);
             SetFocus(model, project, structureNode);
         }
@@ -881,18 +881,5 @@ namespace checkCIF_DFT
                     throw new ArgumentOutOfRangeException("entry", entry, "Unknown MenuEntry value!");
             }
         }
-
-        /// <summary>
-        /// Each job's display entry is kept in the dictionary for its program. OpenJobStateForm
-        /// relies on a job being found in one of the three.
-        /// </summary>
-        private readonly Dictionary<JobRecord, QeJobDisplayEntry> qeJobDisplayEntries;
-        private readonly Dictionary<JobRecord, CastepJobDisplayEntry> castepJobDisplayEntries;
-        private readonly Dictionary<JobRecord, GulpJobDisplayEntry> gulpJobDisplayEntries;
-        /// <summary>
-        /// There is one comparison entry per project. CompareFocusedProject reads it straight after
-        /// the comparison has run.
-        /// </summary>
-        private readonly Dictionary<Project, ComparisonDisplayEntry> comparisonDisplayEntries;
     }
 }

@@ -736,7 +736,7 @@ namespace checkCIF_DFT
             // The identity is left out because the originals are added separately, ahead of the
             // images.
             List<Atom> atomsSymmetrized = symmetrizer.CreateSymmetrizedAtoms
-                (structure.Atoms, operations, structure.SetCartesianCoordinate, out List<int> indexesOfImages, withIdentityOperation: false);
+                (structure.Atoms, operations, structure.SetCartesianCoordinate, out List<int> indexesOfImages, includeOriginal: false);
 
             List<Atom> atomsExpanded = new List<Atom>(structure.Atoms.Count + atomsSymmetrized.Count);
             // Originals first, then images. CountOriginalAtoms and the fragment indices rely on

@@ -154,9 +154,9 @@ namespace checkCIF_DFT
             try
             {
                 // Relative path, so the file lands under the current working directory.
-                var directory = Path.GetDirectoryName("Configuration\\checkCIF-DFT_configuration\\config.xml");
+                var directory = Path.GetDirectoryName("Configuration/checkCIF-DFT_configuration/config.xml");
                 Directory.CreateDirectory(directory);
-                ConfigurationSerializer.SaveConfig("Configuration\\checkCIF-DFT_configuration\\config.xml", new Configuration());
+                ConfigurationSerializer.SaveConfig("Configuration/checkCIF-DFT_configuration/config.xml", new Configuration());
                 return true;
             }
             catch (Exception)

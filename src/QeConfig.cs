@@ -9,7 +9,7 @@ namespace checkCIF_DFT
     /// </summary>
     public class QeConfig : ICloneable<QeConfig>
     {
-        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration\Calculators_calculation_setup\QE", @"QE_PBE_D3_cell_free_no_metal.tpl");
+        public string PathInputTemplate { get; set; } = Path.Combine(@"Configuration/Calculators_calculation_setup/QE", @"QE_PBE_D3_cell_free_no_metal.tpl");
         
         public int OmpNumThreads { get; set; } = 1;
         public int MpiNumProcesses { get; set; } = 1;

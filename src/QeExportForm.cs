@@ -18,7 +18,7 @@ namespace checkCIF_DFT
         /// Reads LastCopyPseudo when the form is built. The folders always start as the relative
         /// defaults and are never carried over between dialogs.
         /// </summary>
-        public QeExportParams QeExportParams { get; } = new QeExportParams(@".\out", @".\pseudo", LastCopyPseudo);
+        public QeExportParams QeExportParams { get; } = new QeExportParams(@"./out", @"./pseudo", LastCopyPseudo);
 
         public QeExportForm()
         {

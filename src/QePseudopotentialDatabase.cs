@@ -22,7 +22,7 @@ namespace checkCIF_DFT
                 if (Pseudopotentials != null) return;
                 
                 // This is a relative path, resolved against the current working directory.
-                const string dbPath = @"PseudopotentialDatabase\PseudopotentialList.txt";
+                const string dbPath = @"PseudopotentialDatabase/PseudopotentialList.txt";
                 if (!File.Exists(dbPath))
                 {
                     throw new FileNotFoundException("QE pseudopotential database file not found.", dbPath);

@@ -72,7 +72,7 @@ namespace checkCIF_DFT
                 this.richTextBoxEdit,
                 this.textBoxTemplate,
                 this.config.PathInputTemplate,
-                @"Configuration\Calculators_calculation_setup\QE");
+                @"Configuration/Calculators_calculation_setup/QE");
             this.templateEditorBar1.Document = this.template;
         }
 

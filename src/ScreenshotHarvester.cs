@@ -5,13 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using checkCIF_DFT.Editing;
-using checkCIF_DFT.Export;
-using checkCIF_DFT.Forms;
 using checkCIF_DFT.Forms.Setup.UserControls;
-using checkCIF_DFT.ImportExport;
-using checkCIF_DFT.Process;
-using checkCIF_DFT.Report;
 
 namespace checkCIF_DFT
 {
@@ -40,7 +34,7 @@ namespace checkCIF_DFT
         private const int MessageBoxFindAttempts = 8;
         private const string ViewsFixture = "views.txt";
         private const int RenderMarginLogical = 12;
-        private const string CursorImageRelativePath = @"Assets\cursor.png";
+        private const string CursorImageRelativePath = @"Assets/cursor.png";
 
         // fixtures come from the shipped general and tutorial folders
         private const string GeneralFixturesFolder = "general";

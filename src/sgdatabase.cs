@@ -384,14 +384,14 @@ namespace checkCIF_DFT
 
             // The path is relative, so it resolves against the process working directory, not the
             // executable folder.
-            if (!File.Exists("SpaceGroupDatabase\\sgdatabase.txt"))
-                throw new FileNotFoundException("Space group database file not found.", "SpaceGroupDatabase\\sgdatabase.txt");
+            if (!File.Exists("SpaceGroupDatabase/sgdatabase.txt"))
+                throw new FileNotFoundException("Space group database file not found.", "SpaceGroupDatabase/sgdatabase.txt");
 
             // SpaceGroups is assigned only after ParseSpaceGroups returns. On any failure it stays
             // null, so a later Initialize call retries the load.
             try
             {
-                using (StreamReader sr = new StreamReader("SpaceGroupDatabase\\sgdatabase.txt"))
+                using (StreamReader sr = new StreamReader("SpaceGroupDatabase/sgdatabase.txt"))
                 {
                     // Parse space groups
                     SpaceGroups = SpaceGroupParser.ParseSpaceGroups(sr);
