@@ -239,17 +239,18 @@ namespace checkCIF_DFT
 
     /// <summary>
     /// Imitates key auto-repeat: one move right away, a pause, then repeated moves until the button
-    /// is released. The awaits keep the UI thread free, so Pressed can change.
+    /// is released. The awaits keep the UI thread free, so Pressed can change. KeyboardDelay (0-3)
+    /// and KeyboardSpeed (0-31) are setting indices, turned here into 250-1000 ms and 400-28 ms.
     /// </summary>
     private async void ToolStripButtonMoveLeft_MouseDown(object sender, MouseEventArgs e)
     {
       appManager.OpenGlEngine.MoveModel(Direction.Left);
 
-      await Task.Delay(SystemInformation.KeyboardDelay);
+      await Task.Delay(250 * (SystemInformation.KeyboardDelay + 1));
       while (tsb_MoveLeft.Pressed)
       {
         appManager.OpenGlEngine.MoveModel(Direction.Left);
-        await Task.Delay(SystemInformation.KeyboardSpeed);
+        await Task.Delay(400 - 12 * SystemInformation.KeyboardSpeed);
       }
     }
 
@@ -257,11 +258,11 @@ namespace checkCIF_DFT
     {
       appManager.OpenGlEngine.MoveModel(Direction.Right);
 
-      await Task.Delay(SystemInformation.KeyboardDelay);
+      await Task.Delay(250 * (SystemInformation.KeyboardDelay + 1));
       while (tsb_MoveRight.Pressed)
       {
         appManager.OpenGlEngine.MoveModel(Direction.Right);
-        await Task.Delay(SystemInformation.KeyboardSpeed);
+        await Task.Delay(400 - 12 * SystemInformation.KeyboardSpeed);
       }
     }
 
@@ -269,11 +270,11 @@ namespace checkCIF_DFT
     {
       appManager.OpenGlEngine.MoveModel(Direction.Down);
 
-      await Task.Delay(SystemInformation.KeyboardDelay);
+      await Task.Delay(250 * (SystemInformation.KeyboardDelay + 1));
       while (tsb_MoveDown.Pressed)
       {
         appManager.OpenGlEngine.MoveModel(Direction.Down);
-        await Task.Delay(SystemInformation.KeyboardSpeed);
+        await Task.Delay(400 - 12 * SystemInformation.KeyboardSpeed);
       }
     }
 
@@ -281,11 +282,11 @@ namespace checkCIF_DFT
     {
       appManager.OpenGlEngine.MoveModel(Direction.Up);
 
-      await Task.Delay(SystemInformation.KeyboardDelay);
+      await Task.Delay(250 * (SystemInformation.KeyboardDelay + 1));
       while (tsb_MoveUp.Pressed)
       {
         appManager.OpenGlEngine.MoveModel(Direction.Up);
-        await Task.Delay(SystemInformation.KeyboardSpeed);
+        await Task.Delay(400 - 12 * SystemInformation.KeyboardSpeed);
       }
     }
 
