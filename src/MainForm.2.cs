@@ -346,7 +346,7 @@ namespace checkCIF_DFT
             // Do comparison
             if (verificationProjects.Remove(project) && project.StructureOutput != null)
             {
-                CompareProjectStructures(project, preCompareStructures: false);
+                CompareProjectStructures(project, showWindow: false);
             }
         }
 
