@@ -1,0 +1,6 @@
+# Local pw.x run, one command per line; the lines are joined with '&' and run by CMD.exe /C.
+# Placeholders: <in_file_directory> <in_file_name> <in_file_name_no_ext> <out_file_name> <omp_num_threads> <mpi_num_processes> <dryrun>
+# For an MPI run replace the last line with e.g.: mpiexec -n <mpi_num_processes> pw.x -in <in_file_name> > <out_file_name>
+cd /d "<in_file_directory>"
+set OMP_NUM_THREADS=<omp_num_threads>
+pw.x -in <in_file_name> > <out_file_name>

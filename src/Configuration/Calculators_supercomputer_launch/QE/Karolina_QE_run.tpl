@@ -1,0 +1,8 @@
+#!/bin/bash
+#SBATCH --job-name=<name_short>
+#SBATCH --nodes=1
+#SBATCH --ntasks-per-node=128
+#SBATCH --time=48:00:00
+
+ml QuantumESPRESSO
+mpirun pw.x -in <name_full>.in > <name_full>.out
