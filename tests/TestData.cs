@@ -52,9 +52,25 @@ H2 H 0.66 0.85 0.70
             return path;
         }
 
+        /// <summary>
+        /// tests/data, found upwards from the build output.
+        /// </summary>
+        public static string Sample(string relativePath) => Path.Combine(RepoDir(), "tests", "data", relativePath);
+
+        private static string RepoDir()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
         public static AppManager NewAppManager()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // The stand-ins for CMD.exe, CASTEP and GULP go on PATH, as the README's start does.
+            string stubs = Path.Combine(RepoDir(), "stubs");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            if (!path.StartsWith(stubs)) Environment.SetEnvironmentVariable("PATH", stubs + ":" + path);
             var manager = new AppManager();
             manager.UseTransientConfiguration(new Configuration());
             manager.Initialize();
