@@ -28,6 +28,11 @@ namespace checkCIF_DFT
                     appManager.OpenGlEngine.MoveModel(Direction.Up);
                 else if (e.KeyCode == Keys.Home)
                     appManager.OpenGlEngine.ResetModelPosition();
+#if DEBUG
+                // The view as a views.txt row for the media mode, pasted after the image name.
+                else if (e.KeyCode == Keys.C && e.Control && e.Shift)
+                    Clipboard.SetText(ViewFixture.FormatView(GetView()));
+#endif
             }
             else if (treeViewProjects.Focused)
             {
