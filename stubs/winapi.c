@@ -48,6 +48,10 @@ typedef WINBOOL (*WNDENUMPROC)(HANDLE hwnd, intptr_t lParam);
 #define IDNO 7
 #define DWM_E_COMPOSITIONDISABLED ((int) 0x80263001)
 #define BITSPIXEL 12
+#define LB_GETITEMRECT 0x0198
+#define LB_ERR (-1)
+/* The width of the border that Mono draws round a combo box's drop-down list. */
+#define ListBorder 1
 
 static Display *display;
 
@@ -261,9 +265,72 @@ WINBOOL PostMessageA(HANDLE hwnd, unsigned int msg, uintptr_t wParam, intptr_t l
 	return 1;
 }
 
-/* X windows take no Windows messages; the result is 0. */
+/* The drop-down list that GetComboBoxInfo found last. */
+static Window dropDownList;
+
+/* Whether the first colour is lighter than the second. */
+static int IsLighter(Colormap colormap, unsigned long first, unsigned long second)
+{
+	XColor colors[2];
+	colors[0].pixel = first;
+	colors[1].pixel = second;
+	XQueryColors(display, colormap, colors, 2);
+	return colors[0].red + colors[0].green + colors[0].blue > colors[1].red + colors[1].green + colors[1].blue;
+}
+
+/* LB_GETITEMRECT on the drop-down list of a combo box: item index's rectangle in the list's client coordinates, read
+   from the list's pixels. Mono draws the list with a 1 px border, items of equal height, and the selected item as a
+   band of the selection colour across the list (in a drop-down list style with a focus rectangle round it). The band
+   is found in a column just inside the left border, left of the item text, as the rows whose colour differs from the
+   list's background. Of the colours at the column's ends, the background is the one that fills more rows, and of two
+   equal ones (two items) the lighter one. The band's height is the item height. The result is LB_ERR without a band
+   or outside the list. */
+static intptr_t GetListItemRect(Window list, intptr_t index, RECT *rect)
+{
+	XWindowAttributes attributes;
+	XImage *column;
+	Window child;
+	unsigned long background, other, pixel;
+	int left, top, first = ListBorder, last, y, balance = 0, bandTop, bandBottom, height;
+	Display *dpy = GetDisplay();
+	/* X reads only the pixels of a viewable window that lie on the screen. */
+	if (!dpy || !XGetWindowAttributes(dpy, list, &attributes) || attributes.map_state != IsViewable
+		|| attributes.width <= 2 * ListBorder + 1 || attributes.height <= 2 * ListBorder
+		|| !XTranslateCoordinates(dpy, list, attributes.root, 0, 0, &left, &top, &child)
+		|| left < 0 || top < 0 || left + attributes.width > WidthOfScreen(attributes.screen)
+		|| top + attributes.height > HeightOfScreen(attributes.screen)
+		|| !(column = XGetImage(dpy, list, ListBorder + 1, 0, 1, attributes.height, AllPlanes, ZPixmap)))
+		return LB_ERR;
+	last = attributes.height - ListBorder - 1;
+	background = XGetPixel(column, 0, first);
+	other = XGetPixel(column, 0, last);
+	for (y = first; y <= last; y++) {
+		pixel = XGetPixel(column, 0, y);
+		balance += (pixel == background) - (pixel == other);
+	}
+	if (balance < 0 || (balance == 0 && background != other && IsLighter(attributes.colormap, other, background)))
+		background = other;
+	for (bandTop = first; bandTop <= last && XGetPixel(column, 0, bandTop) == background; bandTop++)
+		;
+	for (bandBottom = bandTop; bandBottom <= last && XGetPixel(column, 0, bandBottom) != background; bandBottom++)
+		;
+	XDestroyImage(column);
+	height = bandBottom - bandTop;
+	if (!height || index < 0 || index >= (last + 1 - first) / height)
+		return LB_ERR;
+	rect->left = ListBorder;
+	rect->top = ListBorder + (int) index * height;
+	rect->right = attributes.width - ListBorder;
+	rect->bottom = rect->top + height;
+	return 0;
+}
+
+/* X windows take no Windows messages; the result is 0. LB_GETITEMRECT on a combo box's drop-down list is answered
+   from its pixels. */
 intptr_t SendMessageA(HANDLE hwnd, unsigned int msg, uintptr_t wParam, intptr_t lParam)
 {
+	if (msg == LB_GETITEMRECT && dropDownList && ToWindow(hwnd) == dropDownList)
+		return GetListItemRect(dropDownList, (intptr_t) wParam, (RECT *) lParam);
 	return 0;
 }
 
@@ -272,10 +339,41 @@ WINBOOL RedrawWindow(HANDLE hwnd, const RECT *updateRect, HANDLE updateRegion, u
 	return 0;
 }
 
-/* The list window of a Mono combo box cannot be told from X, so this fails. */
-WINBOOL GetComboBoxInfo(HANDLE hwndCombo, void *info)
+typedef struct {
+	unsigned int cbSize;
+	RECT rcItem, rcButton;
+	unsigned int stateButton;
+	HANDLE hwndCombo, hwndItem, hwndList;
+} COMBOBOXINFO;
+
+/* Mono shows a dropped-down combo box's list in a top-level override-redirect window of its own, just below or above
+   the combo box; it is found among this process's such windows. hwndList is the topmost one, and the call fails while
+   the list is closed. Nothing reads the other fields, which stay zero. */
+WINBOOL GetComboBoxInfo(HANDLE hwndCombo, COMBOBOXINFO *info)
 {
-	return 0;
+	RECT combo;
+	XWindowAttributes attributes;
+	Window root, parent, *children;
+	unsigned int count, i;
+	Display *dpy = GetDisplay();
+	if (!info || info->cbSize != sizeof *info || !GetWindowRect(hwndCombo, &combo)
+		|| !XQueryTree(dpy, DefaultRootWindow(dpy), &root, &parent, &children, &count))
+		return 0;
+	memset(info, 0, sizeof *info);
+	info->cbSize = sizeof *info;
+	info->hwndCombo = hwndCombo;
+	/* The children of the root window come bottom to top. */
+	for (i = count; i-- > 0 && !info->hwndList;) {
+		if (XGetWindowAttributes(dpy, children[i], &attributes) && attributes.map_state == IsViewable
+			&& attributes.override_redirect && attributes.x < combo.right && attributes.x + attributes.width > combo.left
+			&& (attributes.y == combo.bottom || attributes.y + attributes.height == combo.top)
+			&& GetWindowThreadProcessId((HANDLE) (uintptr_t) children[i], NULL) == (unsigned int) getpid())
+			info->hwndList = (HANDLE) (uintptr_t) children[i];
+	}
+	if (children)
+		XFree(children);
+	dropDownList = ToWindow(info->hwndList);
+	return info->hwndList != NULL;
 }
 
 /* ---- dwmapi: answers as a system without desktop composition ---- */
@@ -358,6 +456,7 @@ static void *ForwardExposures(void *connection)
 	int x, y;
 	do {
 		XNextEvent(dpy, &event);
+		children = NULL;
 		if (event.type == Expose && XQueryTree(dpy, event.xexpose.window, &root, &parent, &children, &count)
 			&& XGetGeometry(dpy, event.xexpose.window, &root, &x, &y, &width, &height, &border, &depth)) {
 			event.xexpose.window = parent;
@@ -366,7 +465,7 @@ static void *ForwardExposures(void *connection)
 			XSendEvent(dpy, parent, False, ExposureMask, &event);
 			XFlush(dpy);
 		}
-		if (event.type == Expose && children)
+		if (children)
 			XFree(children);
 	} while (event.type != DestroyNotify);
 	XCloseDisplay(dpy);
@@ -527,8 +626,10 @@ WINBOOL wglUseFontBitmapsW(HANDLE hdc, unsigned int first, unsigned int count, u
 
 /* ---- kernel32: a job object remembers one process and ends it with its descendants ---- */
 
+/* The process and its start time, which tells it from a later process with the same pid. */
 typedef struct {
 	pid_t pid;
+	unsigned long long startTime;
 } Job;
 
 #define MaxJobProcesses 4096
@@ -587,12 +688,14 @@ WINBOOL AssignProcessToJobObject(HANDLE hJob, HANDLE hProcess)
 	}
 	closedir(directory);
 	job->pid = newest;
+	job->startTime = newestStartTime;
 	return newest > 0;
 }
 
 /* Stops the process and, repeatedly, every process whose parent is already stopped, until no
    new one turns up; then kills them all. Stopped processes cannot start more, and none is
-   orphaned (re-parented away) before it is found. The exit code is not used: SIGKILL ends them. */
+   orphaned (re-parented away) before it is found. The exit code is not used: SIGKILL ends them.
+   Nothing is left to end once the process has exited. */
 WINBOOL TerminateJobObject(HANDLE hJob, unsigned int exitCode)
 {
 	Job *job = hJob;
@@ -603,6 +706,8 @@ WINBOOL TerminateJobObject(HANDLE hJob, unsigned int exitCode)
 	DIR *directory;
 	if (job->pid <= 0)
 		return 0;
+	if (!ReadProcessStat(job->pid, &parent, &startTime) || startTime != job->startTime)
+		return 1;
 	tree[count++] = job->pid;
 	kill(job->pid, SIGSTOP);
 	do {
