@@ -97,6 +97,13 @@ namespace checkCIF_DFT.Tests
 
             Assert.Equal(JobStatus.Finished, record.JobInfo.Status);
             Assert.Equal(project.StructureInput.Atoms.Count, project.StructureOutput.Atoms.Count);
+
+            // Utilities > Convert CASTEP Output To CIF > Multiple, on the job's cells beside the CIF.
+            string dir = Path.GetDirectoryName(project.StructureInput.PathFile);
+            foreach (string cell in Directory.GetFiles(Path.Combine(dir, "mol_CASTEP"), "*.cell"))
+                File.Copy(cell, Path.Combine(dir, Path.GetFileName(cell)));
+            Assert.Equal(1, manager.ConvertCastepOutputToCifMulti(dir).SuccessCount);
+            Assert.True(File.Exists(Path.Combine(dir, "mol-out.cif")));
         }
 
         [Fact]
