@@ -124,6 +124,7 @@ namespace checkCIF_DFT
         public CheckCifDftSetupForm(Configuration configuration)
         {
             this.InitializeComponent();
+            SettingsPanelSizeHelper.FitGroupBoxes(this);
             this.configuration = configuration;
             // Lets Enter and Esc trigger the buttons of the OK/Cancel control.
             this.AcceptButton = this.okCancelControl1.OkButton;
