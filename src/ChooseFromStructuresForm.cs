@@ -142,7 +142,7 @@ namespace checkCIF_DFT
 
         void SelectAll()
         {
-            pairsChosen = new List<ProjectStructurePair>(pairsLoaded);
+            pairsChosen.AddRange(pairsLoaded);
             pairsLoaded.Clear();
 
             chooseFromCollectionControl1.MoveAllToRight();
@@ -150,7 +150,7 @@ namespace checkCIF_DFT
 
         void DeselectAll()
         {
-            pairsLoaded = new List<ProjectStructurePair>(pairsChosen);
+            pairsLoaded.AddRange(pairsChosen);
             pairsChosen.Clear();
 
             chooseFromCollectionControl1.MoveAllToLeft();

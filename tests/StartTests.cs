@@ -116,5 +116,24 @@ namespace checkCIF_DFT.Tests
                 Assert.EndsWith("GULP_6_2_3_mpi_run.tpl", manager.Configuration.LocalCompConfig.PathGulpRunTempl);
             });
         }
+
+        [Fact]
+        public void RunCollection_ChoosingOneThenAllKeepsEveryStructure()
+        {
+            Ui.WithMainForm((form, manager) =>
+            {
+                string dir = TestData.NewDir();
+                manager.OpenStructureFiles(new[] { TestData.Write(dir, "r1.cif", TestData.Cif("r1")), TestData.Write(dir, "r2.cif", TestData.Cif("r2")) });
+                ChooseFromStructuresForm chooser = form.OpenRunCollectionForm();
+                TreeView left = Ui.Find<TreeView>(chooser, "treeViewLeft");
+
+                left.SelectedNode = left.Nodes[0];
+                Ui.Find<Button>(chooser, "buttonSelect").PerformClick();
+                Ui.Find<Button>(chooser, "buttonSelectAll").PerformClick();
+
+                Assert.Equal(2, chooser.StructuresChosen.Count);
+                chooser.Close();
+            });
+        }
     }
 }
