@@ -43,14 +43,5 @@ namespace checkCIF_DFT.Tests
         {
             return (T)parent.Controls.Find(name, true)[0];
         }
-
-        /// <summary>
-        /// Clicks a form's OK button the way a user does, after the form has been shown.
-        /// </summary>
-        public static DialogResult ShowAndPressOk(Form form, IButtonControl ok)
-        {
-            form.Shown += (s, e) => ok.PerformClick();
-            return form.ShowDialog();
-        }
     }
 }
