@@ -128,17 +128,6 @@ namespace checkCIF_DFT
             FocusedProject = project;
             selectionState.Clear();
 
-            if (isNewProject)
-            {
-                measurementCollection.Clear();
-
-                RestrictionAtom = null;
-                RestrictionCenter = null;
-                RestrictionRadius = 0;
-                DisplayMode = DisplayMode.Regular;
-                OpenGlEngine.SetDisplayModeRegular();
-            }
-
             OpenGlEngine.SetStructure(project.StructureInput, StructureModel.Input);
 
             if (project.StructureOutput != null)
@@ -153,6 +142,18 @@ namespace checkCIF_DFT
             }
 
             OpenGlEngine.SetStructureAnalysis(project.StructuresAnalysis);
+
+            if (isNewProject)
+            {
+                measurementCollection.Clear();
+
+                RestrictionAtom = null;
+                RestrictionCenter = null;
+                RestrictionRadius = 0;
+                DisplayMode = DisplayMode.Regular;
+                OpenGlEngine.SetDisplayModeRegular();
+            }
+
             OpenGlEngine.Redraw();
         }
 

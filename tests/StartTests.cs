@@ -98,6 +98,29 @@ namespace checkCIF_DFT.Tests
         }
 
         [Fact]
+        public void Focus_MovesFromProjectWithOutputToProjectWithout()
+        {
+            Ui.WithMainForm((form, manager) =>
+            {
+                string dir = TestData.NewDir();
+                manager.ImportManager.OpenStructureFilePairs(new[] {
+                    TestData.Write(dir, "u.cif", TestData.Cif("u")), TestData.Write(dir, "u-out.cif", TestData.Cif("u_opt", a: 6.2f)) });
+                manager.OpenStructureFiles(new[] { TestData.Write(dir, "c.cif", TestData.Cif("c")) });
+                TreeView tree = Ui.Find<TreeView>(form, "treeViewProjects");
+                Assert.Equal("c", manager.FocusedProject.Name);
+
+                // Clicks, as the tree raises them: the pair's "(out)" node, then the single project's input node.
+                var click = typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                foreach (TreeNode node in new[] { tree.Nodes[0].Nodes["output"], tree.Nodes[1].Nodes["input"] })
+                    click.Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+                Application.DoEvents();
+
+                Assert.Equal("c", manager.FocusedProject.Name);
+                Assert.Contains("Structure Name: c", Ui.Find<RichTextBox>(form, "richTextBoxInfo").Text);
+            });
+        }
+
+        [Fact]
         public void SetupForms_OkStoresSettingsInConfiguration()
         {
             Ui.WithMainForm((form, manager) =>
