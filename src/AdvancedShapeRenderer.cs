@@ -51,6 +51,7 @@ namespace checkCIF_DFT
         /// evenly along the chord and pushed out to radius r, which gives the shorter arc, evenly
         /// spaced along the chord rather than in angle. The radius is taken from startPoint, so
         /// endPoint is expected at the same distance from center, as AngleMeasurement arranges.
+        /// When the arms point in opposite directions, a semicircle is drawn, evenly spaced in angle.
         /// </summary>
         private Vector3[] CalculatePartialCirclePoints(PartialCircle circle, int numSegments)
         {
@@ -60,10 +61,21 @@ namespace checkCIF_DFT
             Vector3 endPoint = circle.endPoint;
             Vector3 center = circle.center;
             float r = Vector3.Distance(startPoint, center);
+            Vector3 armStart = startPoint - center;
+            Vector3 chordMid = (startPoint + endPoint) * 0.5f - center;
+            bool opposite = chordMid.LengthSquared() < r * r * 1e-6f;
+            Vector3 side = opposite ? GeometryHelper.PerpendicularOfLength(armStart, r) : Vector3.Zero;
 
             for (int i = 0; i <= numSegments; i++)
             {
                 float t = (float)i / numSegments;
+
+                if (opposite)
+                {
+                    double angle = Math.PI * t;
+                    points[i] = center + armStart * (float)Math.Cos(angle) + side * (float)Math.Sin(angle);
+                    continue;
+                }
 
                 // Linear interpolation between two arm points
                 Vector3 interpolatedPoint = startPoint + (endPoint - startPoint) * t;

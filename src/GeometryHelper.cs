@@ -92,6 +92,16 @@ namespace checkCIF_DFT
         }
 
         /// <summary>
+        /// A vector of the given length perpendicular to v, taken across v's smallest component.
+        /// </summary>
+        public static Vector3 PerpendicularOfLength(Vector3 v, float length)
+        {
+            float ax = Math.Abs(v.X), ay = Math.Abs(v.Y), az = Math.Abs(v.Z);
+            Vector3 axis = (ax <= ay && ax <= az) ? Vector3.UnitX : (ay <= az ? Vector3.UnitY : Vector3.UnitZ);
+            return Vector3.Normalize(Vector3.Cross(v, axis)) * length;
+        }
+
+        /// <summary>
         /// Ray-sphere intersection test. Returns a distance value, or <see cref="float.MaxValue"/> for non-hitting events.
         /// </summary>
         /// <param name="ray"></param>
