@@ -53,6 +53,13 @@ namespace checkCIF_DFT
             // outside.
             Vector3 middle = circlePoint1 + (circlePoint2 - circlePoint1) / 2f;
             float radiusActual = Vector3.Distance(middle, point2);
+            // For a straight angle the chord midpoint is the vertex, so the label goes to the
+            // middle of the semicircle that the renderer draws instead.
+            if (radiusActual < radius * 1e-3f)
+            {
+                middle = point2 + GeometryHelper.PerpendicularOfLength(point1 - point2, radius);
+                radiusActual = radius;
+            }
             TextPosition = point2 + (middle - point2) * (radius / radiusActual + 0.05f);
         }
     }

@@ -74,13 +74,18 @@ _atom_site_fract_z
         {
             AppManager manager = TestData.NewAppManager();
             manager.OpenStructureFiles(new[] { TestData.Write(TestData.NewDir(), "m.cif", Cube(
-                "A1 C 0.5 0.5 0.5\nA2 C 0.75 0.5 0.5\nA3 C 0.75 0.75 0.5\nA4 C 0.75 0.75 0.75")) });
+                "A1 C 0.5 0.5 0.5\nA2 C 0.75 0.5 0.5\nA3 C 0.75 0.75 0.5\nA4 C 0.75 0.75 0.75\nA5 C 0.25 0.5 0.5")) });
             List<Atom> atoms = manager.GetProjects()[0].StructureInput.Atoms;
             MeasurementAtom M(int i) => new MeasurementAtom(atoms[i], StructureModel.Input);
 
             Assert.StartsWith("1.5", new BondMeasurement(M(0), M(1)).Text);
             Assert.StartsWith("90", new AngleMeasurement(M(0), M(1), M(2)).Text);
             Assert.Contains("90", new TorsionMeasurement(M(0), M(1), M(2), M(3)).Text);
+
+            // A straight angle: the label sits just outside the arc (radius 0.6 of the 1.5 Å arms).
+            var straight = new AngleMeasurement(M(4), M(0), M(1));
+            Assert.StartsWith("180", straight.Text);
+            Assert.Equal(0.945f, Vector3.Distance(straight.TextPosition, atoms[0].CoordCart), 3);
         }
     }
 }
