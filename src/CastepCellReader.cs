@@ -282,7 +282,7 @@ namespace checkCIF_DFT
             };
             // The label is the text after the first '=' of the fifth token. For example, "key=C1"
             // gives "C1".
-            if (parts.Length >= 5)
+            if (parts.Length >= 5 && parts[4].IndexOf('=') >= 0)
             {
                 string sitesymmetryBlock = parts[4];
                 string[] sitesymmetryData = sitesymmetryBlock.Split('=');
