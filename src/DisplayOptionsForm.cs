@@ -197,13 +197,14 @@ namespace checkCIF_DFT
         }
 
         /// <summary>
-        /// Only the controls are reloaded, from a new VisualConfig. SetControls also covers the
-        /// Lattice tab, so this resets the lattice range too.
+        /// The controls are reloaded from a new VisualConfig and then saved to the config.
+        /// SetControls also covers the Lattice tab, so this resets the lattice range too.
         /// </summary>
         private void ButtonDefaultGeneral_Click(object sender, EventArgs e)
         {
             Cursor = Cursors.WaitCursor;
             SetControls(new VisualConfig());
+            SaveValues();
             OnApplyChanges(EventArgs.Empty);
             Cursor = Cursors.Default;
         }
