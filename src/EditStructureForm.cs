@@ -155,6 +155,13 @@ namespace checkCIF_DFT
             Text = DefaultFormName + " - " + Project.StructureInput.Name;
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // The hydrogen form is owned by this form's owner, so it is closed here with this form.
+            addHydrogenForm?.Close();
+            base.OnFormClosed(e);
+        }
+
         private void DataGridViewAtoms_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             object cellValue = dataGridViewAtoms.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;

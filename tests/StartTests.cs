@@ -75,6 +75,8 @@ namespace checkCIF_DFT.Tests
                 Atom n1 = project.StructureInput.Atoms[0], o1 = project.StructureInput.Atoms[2];
                 Assert.Equal(0, System.Numerics.Vector3.Cross(added.CoordCart - n1.CoordCart, o1.CoordCart - n1.CoordCart).Length(), 3);
                 form.CloseEditStructureForm();
+                // The hydrogen tool goes with the editor, so it cannot apply to the closed editor.
+                Assert.True(hydrogenForm.IsDisposed);
             });
         }
 
