@@ -317,7 +317,7 @@ namespace checkCIF_DFT
 
                     if (IsZero(matrix[row, j]))
                     {
-                        if (visitedCols[j]) return true; // Cycle detected
+                        if (visitedCols[j] && state[colToRow[j]] == 1) return true; // Cycle detected
 
                         int nextRow = colToRow[j];
                         if (nextRow != -1)
