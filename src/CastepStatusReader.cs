@@ -33,7 +33,7 @@ namespace checkCIF_DFT
         /// </summary>
         public void Update()
         {
-            // Each call scans only the newly read chunk, which includes the overlap window.
+            // Each call scans only the newly read complete lines.
             List<string> newLines = fileReader.ReadNewLines();
             if (newLines.Count == 0)
             {

@@ -11,12 +11,6 @@ namespace checkCIF_DFT
     /// </summary>
     internal class IncrementalFileReader
     {
-        /// <summary>
-        /// Example: with lastPosition at 1000, reading resumes at 744, so up to 256 bytes already
-        /// returned are returned again.
-        /// </summary>
-        private const int LineOverlapBytes = 256;
-
         private readonly string pathFile;
 
         private long lastPosition;
@@ -53,21 +47,25 @@ namespace checkCIF_DFT
                         return lines;
                     }
 
-                    // Include a small overlap window in case the last known newline was buffered.
-                    long seekPosition = Math.Max(0, lastPosition - LineOverlapBytes);
+                    // Resume right after the last complete line already returned.
+                    long seekPosition = lastPosition;
                     fs.Seek(seekPosition, SeekOrigin.Begin);
 
                     byte[] buffer = new byte[fs.Length - seekPosition];
                     int bytesRead = fs.Read(buffer, 0, buffer.Length);
-                    // The position advances by the bytes actually read, which can be fewer than
-                    // requested.
-                    lastPosition = seekPosition + bytesRead;
+                    // The position advances only past the last complete line among the bytes
+                    // actually read; a line still being written is left for the next call.
+                    int lastNewline = bytesRead > 0 ? Array.LastIndexOf(buffer, (byte)'\n', bytesRead - 1) : -1;
+                    if (lastNewline < 0)
+                    {
+                        return lines;
+                    }
+                    lastPosition = seekPosition + lastNewline + 1;
 
-                    string chunk = Encoding.UTF8.GetString(buffer, 0, bytesRead);
-                    // The last part may be a line still being written, or empty after a trailing
-                    // newline.
+                    string chunk = Encoding.UTF8.GetString(buffer, 0, lastNewline + 1);
+                    // The chunk ends with a newline, so the last part is empty and is skipped.
                     string[] parts = chunk.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
-                    for (int i = 0; i < parts.Length; i++)
+                    for (int i = 0; i < parts.Length - 1; i++)
                     {
                         lines.Add(parts[i]);
                     }
