@@ -466,6 +466,7 @@ namespace checkCIF_DFT
             if (project.StructureOutput != null)
             {
                 AddOutputStructureTreeNode(project);
+                SetProjectTreeNodeState(project, projectNode);
             }
 
             // If it was a properly import like a file pair (input + output)

@@ -110,6 +110,10 @@ namespace checkCIF_DFT.Tests
                 manager.OpenStructureFiles(new[] { TestData.Write(dir, "c.cif", TestData.Cif("c")) });
                 TreeView tree = Ui.Find<TreeView>(form, "treeViewProjects");
                 Assert.Equal("c", manager.FocusedProject.Name);
+                // The pair arrives with its output, so its menu offers removing it, not adding one.
+                ToolStripItemCollection pairMenu = tree.Nodes[0].ContextMenuStrip.Items;
+                Assert.True(pairMenu["removeOptimStruc"].Enabled);
+                Assert.False(pairMenu["addOptimStruc"].Enabled);
 
                 // Clicks, as the tree raises them: the pair's "(out)" node, then the single project's input node.
                 var click = typeof(TreeView).GetMethod("OnNodeMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
