@@ -66,8 +66,21 @@ namespace checkCIF_DFT
             // The folder is remembered only for an accepted open. SaveAs never updates it.
             LastDirectories[defaultDirectory] = Path.GetDirectoryName(path);
 
+            string[] lines;
+
+            try
+            {
+                lines = File.ReadAllLines(path);
+            }
+            catch
+            {
+                ShowError("Unable to load template file!");
+                return;
+            }
+
             SetPath(path);
-            Load();
+            textBox.Lines = lines;
+            textBox.Modified = false;
         }
 
         public void Save()
