@@ -49,10 +49,15 @@ namespace checkCIF_DFT
 			var line2 = new Line(b.CoordCart, c.CoordCart);
 			this.Lines = new List<Line> { line1, line2 };
 
-			// The chord midpoint lies on the angle bisector. For a 180° angle it coincides with b
-			// and circleDistance is zero.
+			// The chord midpoint lies on the angle bisector. For a 180° angle it coincides with b,
+			// so the middle of the semicircle that the renderer draws is taken instead.
 			Vector3 circleCenter = partialCirclePoint1 + (partialCirclePoint2 - partialCirclePoint1) * 0.5f;
 			float circleDistance = Vector3.Distance(circleCenter, b.CoordCart);
+			if (circleDistance < circleRadius * 1e-3f)
+			{
+				circleCenter = b.CoordCart + GeometryHelper.PerpendicularOfLength(a.CoordCart - b.CoordCart, circleRadius);
+				circleDistance = circleRadius;
+			}
 			float ratioToCircle = circleRadius / circleDistance;
 
 			// Places the text along the bisector at circleRadius + 0.05·circleDistance from b,
