@@ -1,134 +1,186 @@
 using System;
-using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
-using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace checkCIF_DFT
 {
-    /// <summary>
-    /// Reads and writes fixture rows of camera views. A row is either an image name followed by 8
-    /// numbers, or an image name followed by "along", an axis letter and a scale.
-    /// </summary>
-    internal static class ViewFixture
+    static class Program
     {
-        /// <summary>Formats a view's raw camera fields as a fixture row.</summary>
-        internal static string FormatView(ViewState view)
+        private const string MediaFlag = "--media";
+        private const string FixturesFlag = "--fixtures";
+        private const string WriteDefaultConfigFlag = "--write-default-config";
+
+        [DllImport("user32.dll")]
+        private static extern bool SetProcessDPIAware();
+
+        [STAThread]
+        static void Main(string[] args)
         {
-            // This order (rotation X, Y, Z, W, then scale, then shift X, Y, Z) must match the
-            // order ParseSpec reads n[0]..n[7]. Otherwise a written row no longer loads as the
-            // same view.
-            var fields = new[]
+            // Must run before any window exists so Windows does not bitmap-stretch the UI; the
+            // call is only made when the major OS version is 6 or higher.
+            if (Environment.OSVersion.Version.Major >= 6) SetProcessDPIAware();
+
+            // Invariant culture on every thread so numbers in files parse and print with '.' as
+            // the decimal mark whatever the user's locale.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.InvariantCulture;
+
+            // CatchException routes UI-thread exceptions to ThreadException, which shows the
+            // message and lets the application keep running.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (sender, e) =>
             {
-                view.Rotation.X, view.Rotation.Y, view.Rotation.Z, view.Rotation.W,
-                view.Scale, view.Shift.X, view.Shift.Y, view.Shift.Z
+                MessageBox.Show(e.Exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             };
-            string[] texts = new string[fields.Length];
-            for (int i = 0; i < fields.Length; i++) {
-                // Round-trip format with invariant culture, so ParseFloat reads back the same
-                // float with '.' as the decimal point whatever the machine's culture.
-                texts[i] = fields[i].ToString("R", System.Globalization.CultureInfo.InvariantCulture);
-            }
-            return string.Join(" ", texts);
-        }
 
-        /// <summary>Loads a fixture of views, keyed by image name.</summary>
-        /// <param name="path">Path of the fixture file.</param>
-        /// <exception cref="FormatException">Thrown, if the file holds an unparsable line or a duplicated row.</exception>
-        internal static Dictionary<string, ViewSpec> Load(string path)
-        {
-            var specs = new Dictionary<string, ViewSpec>();
-            string[] lines = File.ReadAllLines(path);
-            for (int i = 0; i < lines.Length; i++) {
-                string text = lines[i];
-                int hash = text.IndexOf('#');
-                if (hash >= 0) text = text.Substring(0, hash);  //comments run to end of line
-                string[] fields = text.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (fields.Length == 0) continue;               //a blank line or a comment alone
-                // A repeated image name is rejected rather than letting the later row overwrite
-                // the earlier one. Line numbers in messages are 1-based.
-                if (specs.ContainsKey(fields[0])) {
-                    throw new FormatException(path + ":" + (i + 1) + ": '" + fields[0] + "' has more than one view.");
+            // Covers exceptions from other threads; the message is shown, but the process still
+            // ends after this handler returns.
+            AppDomain.CurrentDomain.UnhandledException +=
+                (object sender, UnhandledExceptionEventArgs e) =>
+                {
+                    MessageBox.Show(
+                        ((Exception)e.ExceptionObject).Message,
+                        "Fatal Error",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
+                };
+
+            // Maintenance mode: write the default config without
+            // launching the GUI.
+            if (System.Array.IndexOf(args, WriteDefaultConfigFlag) >= 0)
+            {
+                // Exit code 0 on success, 1 on any failure while writing.
+                Environment.ExitCode = WriteDefaultConfig() ? 0 : 1;
+                return;
+            }
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            var manager = new AppManager();
+            // Without "--media <directory>" the normal GUI starts; a configuration failure is only
+            // a warning and the main form still opens.
+            if (!TryGetFlagValue(args, MediaFlag, out string mediaDirectory))
+            {
+                // Normal launch: load the configuration and report failures.
+                try
+                {
+                    manager.InitializeConfiguration();
                 }
-                specs[fields[0]] = ParseSpec(fields, path, i + 1);
+                catch (Exception ex)
+                {
+                    MessageBox.Show(
+                        ex.Message,
+                        "Configuration Error",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Warning);
+                }
+                Application.Run(new MainForm(manager));
+                return;
             }
-            return specs;
+
+            // Media mode: use a transient default configuration instead of
+            // the installed one.
+            if (!TryGetFlagValue(args, FixturesFlag, out string fixturesDirectory))
+            {
+                // Media mode needs both directories; this exits with code 1 before any form is
+                // shown.
+                Environment.ExitCode = 1;
+                MessageBox.Show(
+                    "--media requires --fixtures <directory>.",
+                    "Media Harvest Failed",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+                return;
+            }
+            manager.UseTransientConfiguration(new Configuration());
+            RunMediaMode(new MainForm(manager), manager, mediaDirectory, fixturesDirectory);
         }
 
-        private static ViewSpec ParseSpec(string[] fields, string path, int lineNumber)
+        private static void RunMediaMode(
+            MainForm mainForm,
+            AppManager appManager,
+            string outputDirectory,
+            string fixturesDirectory)
         {
-            // The "along" form is recognised only with exactly 4 fields. Any other row must have 9
-            // fields or it is rejected.
-            if (fields.Length == 4 && fields[1] == "along") {
-                return new ViewSpec(ParseAxis(fields[2], path, lineNumber), ParseFloat(fields[3], path, lineNumber));
+            Exception harvestError = null;
+            var mediaDirectory = Path.Combine(outputDirectory, "media");
+            // Harvesting starts from Shown so the form is visible and laid out before screenshots;
+            // Activate brings it to the front.
+            mainForm.Shown += async (sender, e) =>
+            {
+                mainForm.Activate();
+                try
+                {
+                    var harvester = new ScreenshotHarvester(
+                        mainForm,
+                        appManager,
+                        Path.Combine(mediaDirectory, "screenshots"),
+                        fixturesDirectory);
+                    await harvester.RunAsync();
+                    var exporter = new IconExporter(
+                        mainForm,
+                        Path.Combine(mediaDirectory, "icons"));
+                    exporter.Export();
+                }
+                catch (Exception ex)
+                {
+                    // Kept instead of rethrown so the error is reported once the message loop has
+                    // ended, with exit code 1.
+                    harvestError = ex;
+                }
+                finally
+                {
+                    // Closing the form ends Application.Run on success and on failure alike.
+                    mainForm.Close();
+                }
+            };
+            Application.Run(mainForm);
+            if (harvestError != null)
+            {
+                Environment.ExitCode = 1;
+                MessageBox.Show(
+                    harvestError.Message,
+                    "Media Harvest Failed",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
             }
-            if (fields.Length != 9) {
-                throw new FormatException(path + ":" + lineNumber + ": expected an image name and 8 numbers, or 'along <a|b|c> <scale>'.");
-            }
-
-            float[] n = new float[8];
-            for (int j = 0; j < 8; j++) {
-                n[j] = ParseFloat(fields[j + 1], path, lineNumber);
-            }
-            return new ViewSpec(new ViewState(new System.Numerics.Quaternion(n[0], n[1], n[2], n[3]), n[4],
-                                              new System.Numerics.Vector3(n[5], n[6], n[7])));
         }
 
-        private static CellAxis ParseAxis(string text, string path, int lineNumber)
+        private static bool WriteDefaultConfig()
         {
-            switch (text) {
-                case "a": return CellAxis.A;
-                case "b": return CellAxis.B;
-                case "c": return CellAxis.C;
-                default:
-                    throw new FormatException(path + ":" + lineNumber + ": '" + text + "' is not a cell axis (a, b or c).");
+            try
+            {
+                // Relative path, so the file lands under the current working directory.
+                var directory = Path.GetDirectoryName("Configuration/checkCIF-DFT_configuration/config.xml");
+                Directory.CreateDirectory(directory);
+                ConfigurationSerializer.SaveConfig("Configuration/checkCIF-DFT_configuration/config.xml", new Configuration());
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
 
-        private static float ParseFloat(string text, string path, int lineNumber)
-        {
-            float value;
-            if (!float.TryParse(text, System.Globalization.NumberStyles.Float,
-                                System.Globalization.CultureInfo.InvariantCulture, out value)) {
-                throw new FormatException(path + ":" + lineNumber + ": '" + text + "' is not a number.");
-            }
-            return value;
-        }
-    }
-
-    /// <summary>How one fixture row chooses its camera. Either an exact camera
-    /// (a snapshot, replayed as is), or an axis (resolved against the image's
-    /// own cell in that image's reference frame).</summary>
-    internal sealed class ViewSpec
-    {
-        private readonly ViewState exportedView;  //non-null, if this is a snapshot
         /// <summary>
-        /// Set only by the axis constructor. Resolve reads axis.Value only when there is no
-        /// snapshot.
+        /// Takes the argument after the first occurrence of flag that has one; a flag in last
+        /// position counts as absent.
         /// </summary>
-        private readonly CellAxis? axis;
-        private readonly float axisScale;
-
-        /// <summary>Creates a spec that replays a snapshot exactly.</summary>
-        internal ViewSpec(ViewState exportedView)
+        private static bool TryGetFlagValue(string[] args, string flag, out string value)
         {
-            this.exportedView = exportedView;
-        }
-
-        /// <summary>Creates a spec that looks along a cell axis.</summary>
-        internal ViewSpec(CellAxis axis, float scale)
-        {
-            this.axis = axis;
-            axisScale = scale;
-        }
-
-        /// <summary>The camera this spec gives an image rendered as <paramref name="cellMatrix"/>.</summary>
-        internal ViewState Resolve(System.Numerics.Matrix4x4 cellMatrix)
-        {
-            // A snapshot ignores the cell matrix and is replayed unchanged.
-            if (exportedView != null) return exportedView;
-            // Axis views always start unshifted.
-            return new ViewState(ViewOrientation.AlongCellAxis(cellMatrix, axis.Value), axisScale, System.Numerics.Vector3.Zero);
+            for (int i = 0; i < args.Length; ++i)
+            {
+                if (args[i] == flag && i + 1 < args.Length)
+                {
+                    value = args[i + 1];
+                    return true;
+                }
+            }
+            value = null;
+            return false;
         }
     }
 }
