@@ -448,7 +448,7 @@ namespace checkCIF_DFT
         }
 
         // =====================
-        // 3. ProjectManager events
+        // ProjectManager events
         // =====================
         private void ProjectManager_NewProjectAdded(Project project)
         {
