@@ -48,10 +48,9 @@ namespace checkCIF_DFT
                     }
 
                     // Resume right after the last complete line already returned.
-                    long seekPosition = lastPosition;
-                    fs.Seek(seekPosition, SeekOrigin.Begin);
+                    fs.Seek(lastPosition, SeekOrigin.Begin);
 
-                    byte[] buffer = new byte[fs.Length - seekPosition];
+                    byte[] buffer = new byte[fs.Length - lastPosition];
                     int bytesRead = fs.Read(buffer, 0, buffer.Length);
                     // The position advances only past the last complete line among the bytes
                     // actually read; a line still being written is left for the next call.
@@ -60,7 +59,7 @@ namespace checkCIF_DFT
                     {
                         return lines;
                     }
-                    lastPosition = seekPosition + lastNewline + 1;
+                    lastPosition += lastNewline + 1;
 
                     string chunk = Encoding.UTF8.GetString(buffer, 0, lastNewline + 1);
                     // The chunk ends with a newline, so the last part is empty and is skipped.
