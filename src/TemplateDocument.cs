@@ -37,7 +37,7 @@ namespace checkCIF_DFT
             // A null or empty stored path leaves FullPath null, and Load then shows the load
             // error.
             SetPath(TemplatePathHelper.ToFullPath(storedPath));
-            Load();
+            Load(FullPath);
         }
 
         public void Open()
@@ -66,21 +66,9 @@ namespace checkCIF_DFT
             // The folder is remembered only for an accepted open. SaveAs never updates it.
             LastDirectories[defaultDirectory] = Path.GetDirectoryName(path);
 
-            string[] lines;
-
-            try
-            {
-                lines = File.ReadAllLines(path);
-            }
-            catch
-            {
-                ShowError("Unable to load template file!");
-                return;
-            }
-
-            SetPath(path);
-            textBox.Lines = lines;
-            textBox.Modified = false;
+            // The document switches to the new path only once its text has been read.
+            if (Load(path))
+                SetPath(path);
         }
 
         public void Save()
@@ -119,25 +107,26 @@ namespace checkCIF_DFT
                 return;
 
             SetPath(path);
-            Load();
+            Load(FullPath);
         }
 
-        void Load()
+        bool Load(string path)
         {
             string[] lines;
 
             try
             {
-                lines = File.ReadAllLines(FullPath);
+                lines = File.ReadAllLines(path);
             }
             catch
             {
                 ShowError("Unable to load template file!");
-                return;
+                return false;
             }
 
             textBox.Lines = lines;
             textBox.Modified = false;
+            return true;
         }
 
         bool Write(string path)
