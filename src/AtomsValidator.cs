@@ -103,12 +103,12 @@ namespace checkCIF_DFT {
 
         private bool ValidateSymbolsAndLabels<TAtomIdentity>(List<TAtomIdentity> atoms, DiagnosticCollector collector) where TAtomIdentity: class, IAtomIdentity {
             bool status = true;
-            // Afterwards every atom has a non-blank label or symbol, which the symbol-from-label
-            // step relies on.
-            status &= CheckUnidentifiable(atoms,  collector);
             // Charge marks are stripped before the dictionary lookup, so "Fe2+" is checked as
             // "Fe".
             AdjustIons(atoms);
+            // Afterwards every atom has a non-blank label or symbol, which the symbol-from-label
+            // step relies on.
+            status &= CheckUnidentifiable(atoms,  collector);
             status &= ValidateAndAdjustSymbols(atoms, collector);
             if(!AreAllSymbolsPresent(atoms)) {
                 status &= TryCreateAndAssignSymbolsFromLabels(atoms, collector);

@@ -29,6 +29,12 @@ namespace checkCIF_DFT.Tests
             FileLoadDiagnostics failed = ended.FileDiagnostics.Single(d => d.HasErrors);
             Assert.Equal(bad, failed.PathFile);
             Assert.Contains(failed.Diagnostics, d => d.Severity == DiagnosticSeverity.Error && d.Message.ToLower().Contains("cell"));
+
+            // Without a label column, an atom whose symbol is only a charge is skipped, not a crash.
+            string unlabelled = TestData.Cif("u").Replace("_atom_site_label\n", "").Replace("N1 N", "2+").Replace("N2 ", "").Replace("O1 ", "").Replace("H1 ", "").Replace("H2 ", "");
+            manager.OpenStructureFiles(new[] { TestData.Write(dir, "u.cif", unlabelled) });
+            Assert.Equal(new[] { "N1", "O2", "H3", "H4" }, manager.GetProjects()[1].StructureInput.Atoms.Select(a => a.Label));
+            Assert.Contains(ended.FileDiagnostics.Single().Diagnostics, d => d.Message.Contains("missing both symbol and label"));
         }
 
         [Fact]
